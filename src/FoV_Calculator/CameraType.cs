@@ -1,0 +1,9 @@
+namespace FoV_Calculator
+{
+	public enum CameraType
+	{
+		Others,
+		NetworkCamera,
+		AnalogCamera
+	}
+}
