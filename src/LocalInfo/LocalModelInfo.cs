@@ -43,6 +43,7 @@ namespace LocalInfo
             System.Diagnostics.Debug.Print("[Debug] " + rootfolder);
 
             ReadLocalizeConfig();
+            SQLite_DB_Open(rootfolder + ToFilename(LocalizeDB));
         }
 
         /// <summary>
@@ -314,7 +315,7 @@ namespace LocalInfo
         {
             try
             {
-                using (sqlite_conn = new System.Data.SQLite.SQLiteConnection("Data Source=" + path))
+                sqlite_conn = new System.Data.SQLite.SQLiteConnection("Data Source=" + path);
                 {
                     Debug.Print("[INFO] DB Open: " + path);
                     // Start Connection
