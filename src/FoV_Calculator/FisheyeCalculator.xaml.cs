@@ -200,6 +200,11 @@ namespace FoV_Calculator
             Close();
         }
 
+        private void ResetButtonClick(object sender, RoutedEventArgs e)
+        {
+            groupViewModel.Reset();
+        }
+
         /// <summary>
         /// The window has no system title bar, so the header border is the drag handle. DragMove
         /// needs the left button held, which this event ensures.
