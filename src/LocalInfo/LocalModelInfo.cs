@@ -75,15 +75,14 @@ namespace LocalInfo
                     sqlite_cmd.Parameters.AddWithValue("@model", model ?? "");
 
                     sqlite_conn.Open();
-                    sqlite_datareader = sqlite_cmd.ExecuteReader();
-
-                    if (sqlite_datareader.Read())
-                    {
-                        // Success
-                        // Value 
-                        ret = (bool)sqlite_datareader["Use"];
-                        System.Diagnostics.Debug.Print("[INFO] Model = " + model + " : Use = " + ret.ToString());
-                    }
+                    using (sqlite_datareader = sqlite_cmd.ExecuteReader())
+                        if (sqlite_datareader.Read())
+                        {
+                            // Success
+                            // Value 
+                            ret = (bool)sqlite_datareader["Use"];
+                            System.Diagnostics.Debug.Print("[INFO] Model = " + model + " : Use = " + ret.ToString());
+                        }
 
                     sqlite_conn.Close();
                 }
@@ -92,6 +91,10 @@ namespace LocalInfo
             {
                 System.Diagnostics.Debug.Print(ex.Message);
                 return true;// LocalModelkInfo DB가 처리 불가능한 모델은 시스템에 적용
+            }
+            finally
+            {
+                sqlite_conn.Close();
             }
 
            
