@@ -141,14 +141,14 @@ namespace FoV_Calculator
 			try
 			{
 				// The relative file name resolves against the process working directory.
-				SQLiteConnection m_dbConnection = new SQLiteConnection("Data Source=CameraInfo.db");
+				using SQLiteConnection m_dbConnection = new SQLiteConnection("Data Source=CameraInfo.db");
 				m_dbConnection.Open();
 
-				SQLiteCommand m_SQLCmd = new SQLiteCommand(m_dbConnection);
+				using SQLiteCommand m_SQLCmd = new SQLiteCommand(m_dbConnection);
 				// Network rows ("N") sort before analog rows ("A"); SQLite substr is 1-based, so
 				// models sort by their third character, then by characters 5 to 8 descending.
 				m_SQLCmd.CommandText = "SELECT * FROM Camera ORDER BY N_A DESC, CamType ASC, substr(Model, 3,1) ASC, substr(Model, 5,4) DESC";
-				SQLiteDataReader dbReader = m_SQLCmd.ExecuteReader();
+				using SQLiteDataReader dbReader = m_SQLCmd.ExecuteReader();
 				while (dbReader.Read())
 				{
 					CameraInfo camera = new CameraInfo();
