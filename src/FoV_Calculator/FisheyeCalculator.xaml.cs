@@ -136,18 +136,17 @@ namespace FoV_Calculator
         #endregion
 
         #region Ellipse
-        private void ResetEllipse(Ellipse ellipse, double margin)
+        private void ResetEllipse(Ellipse ellipse, double radius)
         {
-            // The diameter is margin*10, so the on-screen radius is margin*5. For example,
-            // AreaRadius1mm 5000 gives margin 5.5, diameter 55, left 182.5 and top 102.5.
-            double diameter = margin * 10;      // 10은 라인의 간격
-            // Despite its name this holds the left edge, and the right edge is xRight + diameter.
-            // Past about 23.6 m of radius the circle is taller than the 260 px canvas and is
-            // clipped.
-            double xRight = poligon_base_x - diameter / 2;
+            // The diameter is radius*10 px. For example, AreaRadius1mm 5000 gives radius 5.5,
+            // diameter 55, left 182.5 and top 102.5.
+            double diameter = radius * 10;      // 10은 라인의 간격
+            // The right edge is xLeft + diameter. Past about 23.6 m of radius the circle is taller
+            // than the 260 px canvas and is clipped.
+            double xLeft = poligon_base_x - diameter / 2;
             double yTop = 130 - diameter / 2;
 
-            Canvas.SetLeft(ellipse, xRight);
+            Canvas.SetLeft(ellipse, xLeft);
             Canvas.SetTop(ellipse, yTop);
             ellipse.Width = diameter;
             ellipse.Height = diameter;
@@ -156,17 +155,17 @@ namespace FoV_Calculator
             {
                 // Area #1's label sits 40 px above the axis and area #2's sits 20 px below it, so
                 // the two labels stay apart.
-                CreateTextDescription(area1EllipseText, xRight + diameter + 10, 90);
-                CreateLine(area1EllipseLine, xRight + diameter, 130, xRight + diameter + 10, 90);
+                CreateTextDescription(area1EllipseText, xLeft + diameter + 10, 90);
+                CreateLine(area1EllipseLine, xLeft + diameter, 130, xLeft + diameter + 10, 90);
                 CreateLine(ellipseAreaCenter, poligon_base_x, 134, poligon_base_x, 126);
-                CreateLine(ellipseAreaRadius, poligon_base_x, 130, xRight + diameter, 130);
-                CreateLine(ellipseArea1Radius, xRight + diameter, 135, xRight + diameter, 125);
+                CreateLine(ellipseAreaRadius, poligon_base_x, 130, xLeft + diameter, 130);
+                CreateLine(ellipseArea1Radius, xLeft + diameter, 135, xLeft + diameter, 125);
             }
             else
             {
-                CreateTextDescription(area2EllipseText, xRight + diameter + 10, 150);
-                CreateLine(area2EllipseLine, xRight + diameter, 130, xRight + diameter + 10, 150);
-                CreateLine(ellipseArea2Radius, xRight + diameter, 135, xRight + diameter, 125);
+                CreateTextDescription(area2EllipseText, xLeft + diameter + 10, 150);
+                CreateLine(area2EllipseLine, xLeft + diameter, 130, xLeft + diameter + 10, 150);
+                CreateLine(ellipseArea2Radius, xLeft + diameter, 135, xLeft + diameter, 125);
             }
         }
         #endregion
@@ -177,12 +176,12 @@ namespace FoV_Calculator
         /// Labels are placed through Margin, not Canvas.Left/Top. Only the exact text "0.0" parks
         /// the label at the canvas origin; "0", "0.00" or a comma decimal do not match.
         /// </summary>
-        private void CreateTextDescription(TextBox textBlock, double marginX, double marginY)
+        private void CreateTextDescription(TextBox textBox, double marginX, double marginY)
         {
-            if (textBlock.Text == "0.0")
-                textBlock.Margin = new Thickness(0, 0, 0, 0);
+            if (textBox.Text == "0.0")
+                textBox.Margin = new Thickness(0, 0, 0, 0);
             else
-                textBlock.Margin = new Thickness(marginX, marginY, 0, 0);
+                textBox.Margin = new Thickness(marginX, marginY, 0, 0);
         }
 
         private void CreateLine(Line line, double x1, double y1, double x2, double y2)
