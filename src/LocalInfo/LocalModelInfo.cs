@@ -65,11 +65,7 @@ namespace LocalInfo
                 // SELECT, INSERT, DELETE, UPDATE
                 using (sqlite_cmd = sqlite_conn.CreateCommand())
                 {
-                    string strValue;
-
-                    strValue = "SELECT Model, Use FROM device where model=@model";
-
-                    sqlite_cmd.CommandText = strValue;
+                    sqlite_cmd.CommandText = "SELECT Model, Use FROM device where model=@model";
                     // The model is bound as a parameter, so quotes in it cannot change the
                     // statement. A null model is queried as an empty string.
                     sqlite_cmd.Parameters.AddWithValue("@model", model ?? "");
@@ -187,11 +183,10 @@ namespace LocalInfo
                     line += temp.GetString(bytes, 0, readLen);
                 }
 
-                string txt = new string(line.ToCharArray());
                 // If there is no comma, IndexOf returns -1 and Substring throws
                 // ArgumentOutOfRangeException, which the catch below only prints.
-                int lineLen = txt.IndexOf(',');
-                string tmp = txt.Substring(0, lineLen);
+                int lineLen = line.IndexOf(',');
+                string tmp = line.Substring(0, lineLen);
 
                 fs.Close();
             }
@@ -212,14 +207,12 @@ namespace LocalInfo
             {
                 string m_configPath = rootfolder + "config.txt";
                 
-                string FileLanguage = "Language:" + LocalizeLanguage;
-                string serverValue = ",Server:" + LocalizeDB;
-                FileLanguage = FileLanguage + serverValue;
+                string configLine = "Language:" + LocalizeLanguage + ",Server:" + LocalizeDB;
 
                 System.Diagnostics.Debug.Print("[Debug] " + rootfolder);
                 System.IO.FileStream objFileStream = new System.IO.FileStream(m_configPath, System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.Write);
                 System.IO.StreamWriter objStreamWriter = new System.IO.StreamWriter(objFileStream, System.Text.Encoding.Default);
-                objStreamWriter.WriteLine(FileLanguage);
+                objStreamWriter.WriteLine(configLine);
                 objStreamWriter.Close();
             }
             catch (Exception ex)
@@ -324,8 +317,7 @@ namespace LocalInfo
                     // Start Connection
                     sqlite_conn.Open();
 
-                    string conState = sqlite_conn.State.ToString();
-                    Debug.Print("[INFO] " + conState);
+                    Debug.Print("[INFO] " + sqlite_conn.State);
 
                     sqlite_conn.Close();
 
