@@ -141,14 +141,14 @@ namespace FoV_Calculator
 			try
 			{
 				// The relative file name resolves against the process working directory.
-				using SQLiteConnection m_dbConnection = new SQLiteConnection("Data Source=CameraInfo.db");
-				m_dbConnection.Open();
+				using SQLiteConnection dbConnection = new SQLiteConnection("Data Source=CameraInfo.db");
+				dbConnection.Open();
 
-				using SQLiteCommand m_SQLCmd = new SQLiteCommand(m_dbConnection);
+				using SQLiteCommand sqlCmd = new SQLiteCommand(dbConnection);
 				// Network rows ("N") sort before analog rows ("A"); SQLite substr is 1-based, so
 				// models sort by their third character, then by characters 5 to 8 descending.
-				m_SQLCmd.CommandText = "SELECT * FROM Camera ORDER BY N_A DESC, CamType ASC, substr(Model, 3,1) ASC, substr(Model, 5,4) DESC";
-				using SQLiteDataReader dbReader = m_SQLCmd.ExecuteReader();
+				sqlCmd.CommandText = "SELECT * FROM Camera ORDER BY N_A DESC, CamType ASC, substr(Model, 3,1) ASC, substr(Model, 5,4) DESC";
+				using SQLiteDataReader dbReader = sqlCmd.ExecuteReader();
 				while (dbReader.Read())
 				{
 					CameraInfo camera = new CameraInfo();
@@ -172,7 +172,7 @@ namespace FoV_Calculator
 					CameraList.Add(camera);
 				}
 				dbReader.Close();
-				m_dbConnection.Close();
+				dbConnection.Close();
 			}
 			catch (Exception e)
 			{

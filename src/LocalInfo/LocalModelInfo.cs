@@ -129,13 +129,13 @@ namespace LocalInfo
 
         private void ReadLocalizeConfig()
         {
-            string m_configPath = rootfolder + "config.txt";
+            string configPath = rootfolder + "config.txt";
 
             System.Diagnostics.Debug.Print("[Debug] " + rootfolder);
-            FileInfo configInfo = new FileInfo(m_configPath);
+            FileInfo configInfo = new FileInfo(configPath);
             if (configInfo.Exists)
             {
-                StreamReader readFile = new StreamReader(m_configPath, System.Text.Encoding.UTF8);
+                StreamReader readFile = new StreamReader(configPath, System.Text.Encoding.UTF8);
                 // Only the first line is read, and any further lines are ignored.
                 string line = readFile.ReadLine();
                 readFile.Close();
@@ -205,12 +205,12 @@ namespace LocalInfo
         {
             try
             {
-                string m_configPath = rootfolder + "config.txt";
+                string configPath = rootfolder + "config.txt";
                 
                 string configLine = "Language:" + LocalizeLanguage + ",Server:" + LocalizeDB;
 
                 System.Diagnostics.Debug.Print("[Debug] " + rootfolder);
-                System.IO.FileStream objFileStream = new System.IO.FileStream(m_configPath, System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.Write);
+                System.IO.FileStream objFileStream = new System.IO.FileStream(configPath, System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.Write);
                 System.IO.StreamWriter objStreamWriter = new System.IO.StreamWriter(objFileStream, System.Text.Encoding.Default);
                 objStreamWriter.WriteLine(configLine);
                 objStreamWriter.Close();
